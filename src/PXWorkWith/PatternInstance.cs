@@ -1,0 +1,38 @@
+using Artech.Architecture.Common.Objects;
+
+namespace PuntoExe.Patterns.PXWorkWith
+{
+	/// <summary>
+	/// One instance of the pattern, in the knowledge-base model it belongs to.
+	/// </summary>
+	public class PatternInstance
+	{
+		public PatternInstance(KBModel model)
+		{
+			Model = model;
+		}
+
+		public KBModel Model { get; }
+	}
+
+	/// <summary>
+	/// An element of a pattern instance.
+	/// </summary>
+	public interface IPXWorkWithInstanceElement
+	{
+		PatternInstance Instance { get; }
+	}
+
+	/// <summary>
+	/// A grid of the instance, as the host hands it to SDGridLayouts.
+	/// </summary>
+	public class UGridElement : IPXWorkWithInstanceElement
+	{
+		public UGridElement(PatternInstance instance)
+		{
+			Instance = instance;
+		}
+
+		public PatternInstance Instance { get; }
+	}
+}
