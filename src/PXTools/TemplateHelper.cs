@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 
 namespace PuntoExe.Patterns.PXTools.Helper
@@ -20,11 +21,11 @@ namespace PuntoExe.Patterns.PXTools.Helper
 	/// </summary>
 	public class TemplateHelper
 	{
-		private const string PlaceholderMark = "<!--templateElement-->";
+		private const string PlaceholderMark = "templateElement";
 		private XmlDocument m_Template = new XmlDocument();
-		private List<XmlElement> m_Elements = new List<XmlElement>();
-		private string[] m_Pieces = new string[0];
-		private int m_Current = -1;
+		private List<XmlElement> m_Elements;
+		private string[] m_Pieces;
+		private int m_Current;
 
 		public TemplateHelper(string templateName)
 		{
@@ -52,13 +53,10 @@ namespace PuntoExe.Patterns.PXTools.Helper
 				layout = m_Template.SelectSingleNode("template/layout");
 			layout = layout.CloneNode(true);
 
-			m_Elements.Clear();
-			foreach (XmlElement element in layout.SelectNodes(".//templateElement"))
-			{
-				m_Elements.Add(element);
-				element.ParentNode.ReplaceChild(m_Template.CreateComment("templateElement"), element);
-			}
-			m_Pieces = layout.InnerXml.Split(new string[] { PlaceholderMark }, StringSplitOptions.None);
+			m_Elements = layout.SelectNodes(".//templateElement").Cast<XmlElement>().ToList();
+			foreach (XmlElement element in m_Elements)
+				element.ParentNode.ReplaceChild(m_Template.CreateComment(PlaceholderMark), element);
+			m_Pieces = layout.InnerXml.Split(new string[] { "<!--" + PlaceholderMark + "-->" }, StringSplitOptions.None);
 			m_Current = -1;
 		}
 
