@@ -226,7 +226,7 @@ namespace Artech.TemplateEngine
 		}
 		public virtual void CreateEmptyPropertiesTable()
 		{
-			m_Properties = CreatePropertiesTable(); ;
+			m_Properties = CreatePropertiesTable();
 		}
 
 		//Public methods----------------------------------------------
@@ -369,7 +369,6 @@ namespace Artech.TemplateEngine
 										Write(writer, System.Guid.NewGuid());
 										Write(writer, "\" rowHeight=\"100%\">\r\n");
 									}
-									int i = 0;
 									foreach(System.Xml.XmlNode CurrentColNode in CurrentNode)
 									{
 										columnSpanSW = "";
@@ -440,7 +439,6 @@ namespace Artech.TemplateEngine
 										}
 										Write(writer, "\t\t\t\t\t\t");
 										Write(writer, "</cell>\r\n");
-										i++;
 									}
 									if(ColumnDependant == false)
 									{
@@ -479,11 +477,9 @@ namespace Artech.TemplateEngine
 									// and so as the prefix of every name it generates.
 									string tableFixedAttributesName = FormCaption + "Col" + Column;
 									Column++;
-									SDWWFixedData m_SDWWFixedData;
 									// A new instance is made for every child, so child property
 									// values never leak between columns.
 									this.CompileSDWWFixedData();
-									m_SDWWFixedData=(SDWWFixedData)this.m_SDWWFixedData;
 									if(m_SDWWFixedData != null)
 									{
 										// Every property the child reads must be set here;
@@ -527,9 +523,7 @@ namespace Artech.TemplateEngine
 								Write(writer, ">\r\n\t\t\t\t");
 								Write(writer, PuntoExe.Patterns.PXTools.Helper.PXTForm.BeginRectangle(PuntoExe.Patterns.PXTools.Helper.Global.Platform.PXTools_WinForm, CurrentNode));
 								Write(writer, "\r\n");
-								SDWWFixedData m_SDWWFixedData;
 								this.CompileSDWWFixedData();
-								m_SDWWFixedData=(SDWWFixedData)this.m_SDWWFixedData;
 								if(m_SDWWFixedData != null)
 								{
 									m_SDWWFixedData.SetProperty("IndentLevel", this.IndentLevel);
