@@ -103,16 +103,12 @@ namespace Artech.TemplateEngine
 	public virtual void RenderCode( System.IO.TextWriter writer )
 	{	
 
-        int indentLevel = 1;
-
 Write(writer,"");
  // Only layouts with a platform attribute other than 'Web' are matched. In XPath, != is false when
  // the attribute is missing, so layouts without a platform attribute are skipped too.
  foreach(XmlNode layoutNode in gridNode.SelectNodes("layouts/layout[@platform!='Web']")) 
 {
-	// gridElement must implement IPXWorkWithInstanceElement, otherwise this cast throws
-	// InvalidCastException.
-	DktGridParameters layoutHelper = new DktGridParameters(((IPXWorkWithInstanceElement)gridElement).Instance, gridElement, gridNode, layoutNode, Global.Platform.palWeb);
+	DktGridParameters layoutHelper = new DktGridParameters(gridElement.Instance, gridElement, gridNode, layoutNode, Global.Platform.palWeb);
 
 	string layoutAttributes = Global.GetLayoutAttributes(layoutNode);
 Write(writer,"");

@@ -16,17 +16,9 @@ namespace PuntoExe.Patterns.PXWorkWith
 	}
 
 	/// <summary>
-	/// An element of a pattern instance.
-	/// </summary>
-	public interface IPXWorkWithInstanceElement
-	{
-		PatternInstance Instance { get; }
-	}
-
-	/// <summary>
 	/// A grid of the instance, as the host hands it to SDGridLayouts.
 	/// </summary>
-	public class UGridElement : IPXWorkWithInstanceElement
+	public class UGridElement
 	{
 		public UGridElement(PatternInstance instance)
 		{
