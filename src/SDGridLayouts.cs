@@ -340,7 +340,7 @@ Write(writer,"\">\r\n");
 				string customRender = Global.AttributeValue(layoutHelper.LayoutNode, "customRender");
 				if (customRender != "<none>")  
 				{
-					string control = Global.GetUserControlNameFormDescription(customRender);			
+					string control = Global.GetUserControlNameFromDescription(customRender);			
 					string controlAttributes = Global.AttributeCustomProperties(layoutHelper.LayoutNode, control);
 					_customRender = " ControlType=\"" + control + "\" PATTERN_ELEMENT_CUSTOM_PROPERTIES=\"" + controlAttributes + "\"";
 				}

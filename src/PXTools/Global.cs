@@ -62,7 +62,7 @@ namespace PuntoExe.Patterns.PXTools.Helper
 		/// The name of the user control the settings list with this description, or the
 		/// description itself when none is listed.
 		/// </summary>
-		public static string GetUserControlNameFormDescription(string description)
+		public static string GetUserControlNameFromDescription(string description)
 		{
 			string name = GlobalWorkWithConfig.Config.UserControlName(description);
 			return name != String.Empty ? name : description;
